@@ -52,6 +52,10 @@ public class SmallRowCellPicker : MonoBehaviour {
 
     public void SetActiveState(bool p_state) {
         var color = p_state ? Color.black : Color.gray;
+        foreach (var text in m_pickerColumnOneScrollRect.GetComponentsInChildren<Text>())
+            text.color = color;
+        foreach (var text in m_pickerColumnTwoScrollRect.GetComponentsInChildren<Text>())
+            text.color = color;
     }
 
     private bool oneSet = false;
@@ -198,10 +202,12 @@ public class SmallRowCellPicker : MonoBehaviour {
 
     public void PlayOpenAnimation()
     {
+        m_pickerAnimator.SetBool("isOpen", true);
     }
 
     public void PlayCloseAnimation()
     {
+        m_pickerAnimator.SetBool("isOpen", false);
     }
     #endregion
 

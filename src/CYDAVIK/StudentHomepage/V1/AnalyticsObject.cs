@@ -4,7 +4,7 @@ using CYDAVIK.Analytics.V1;
 namespace CYDAVIK.StudentHomepage.V1
 {
     /// <summary>
-    /// Stores an event type and an id for the inspector. Track does nothing.
+    /// Stores an event type and an id for the inspector. Track writes them to the log.
     /// </summary>
     [System.Serializable]
     public class AnalyticsObject : ITrackableItem
@@ -26,7 +26,10 @@ namespace CYDAVIK.StudentHomepage.V1
             set { m_analyticsId = value; }
         }
 
-        public void Track() { }
+        public void Track()
+        {
+            Debug.Log("Track " + m_eventType + " " + m_analyticsId);
+        }
 
         #endregion
     }

@@ -72,15 +72,14 @@ namespace CYDAVIK.StudentHomepage.V1
 
         /// <summary>
         /// Initialises every button controller in the scene, not just the ones under this layout.
-        /// It uses m_location rather than the location argument, and needs a payload with level
-        /// selector info.
+        /// It needs a payload with level selector info.
         /// </summary>
         public void Initialize(GameObject obj, MarketLocation location)
         {
             StudentHomepageButtonViewController[] viewControllers = GameObject.FindObjectsOfType<StudentHomepageButtonViewController>();
             foreach (StudentHomepageButtonViewController viewController in viewControllers)
             {
-                viewController.Init(m_schoolType, m_location);
+                viewController.Init(m_schoolType, location);
             }
             m_levelSelector.gameObject.SetActive(StudentHomepageControl.homepagePayload.m_levelSelectorInfo.m_showUpgradeButton);
         }

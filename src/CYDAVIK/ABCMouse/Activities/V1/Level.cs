@@ -1,0 +1,7 @@
+namespace CYDAVIK.ABCMouse.Activities.V1
+{
+    [System.Serializable]
+    public class Level
+    {
+    }
+}

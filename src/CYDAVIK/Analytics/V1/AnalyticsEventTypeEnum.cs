@@ -1,0 +1,9 @@
+namespace CYDAVIK.Analytics.V1
+{
+    public enum AnalyticsEventTypeEnum
+    {
+        NONE,
+        CLICK,
+        SWIPE
+    }
+}

@@ -1,0 +1,8 @@
+namespace CYDAVIK.Core.V1.Utils
+{
+    public enum MarketLocation
+    {
+        US,
+        INTERNATIONAL
+    }
+}

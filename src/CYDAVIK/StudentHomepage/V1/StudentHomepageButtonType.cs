@@ -1,0 +1,8 @@
+namespace CYDAVIK.StudentHomepage.V1
+{
+    public enum StudentHomepageButtonType
+    {
+        BASICS,
+        CLASSROOM
+    }
+}

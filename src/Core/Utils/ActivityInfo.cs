@@ -1,0 +1,8 @@
+namespace Core.Utils
+{
+    [System.Serializable]
+    public class ActivityInfo
+    {
+        public string m_name;
+    }
+}
