@@ -9,11 +9,12 @@ namespace UnityEngine.EventSystems
     {
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public bool used { get; private set; }
 
+        /// <summary>
+        /// Nothing here reads whether an event was used.
+        /// </summary>
         public void Use()
         {
-            used = true;
         }
     }
 
