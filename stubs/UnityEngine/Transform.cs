@@ -50,17 +50,12 @@ namespace UnityEngine
             siblings.Remove(this);
             m_parent = parent;
             siblings.Add(this);
-            if (worldPositionStays && parent != null)
+            if (worldPositionStays)
             {
-                Vector3 parentScale = parent.lossyScale;
-                Vector3 offset = worldPosition - parent.position;
+                Vector3 parentScale = parent != null ? parent.lossyScale : Vector3.one;
+                Vector3 offset = worldPosition - (parent != null ? parent.position : Vector3.zero);
                 localPosition = new Vector3(offset.x / parentScale.x, offset.y / parentScale.y, offset.z / parentScale.z);
                 localScale = new Vector3(worldScale.x / parentScale.x, worldScale.y / parentScale.y, worldScale.z / parentScale.z);
-            }
-            else if (worldPositionStays)
-            {
-                localPosition = worldPosition;
-                localScale = worldScale;
             }
             Host.Refresh(gameObject);
         }
