@@ -186,8 +186,8 @@ public class SmallRowCellPicker : MonoBehaviour {
 
     public void SetColumnTwoToRight()
     {
-        m_pickerColumnTwoScrollRect.transform.SetAsFirstSibling();
-        m_pickerColumnOneScrollRect.transform.SetAsLastSibling();
+        m_pickerColumnTwoScrollRect.transform.SetAsLastSibling();
+        m_pickerColumnOneScrollRect.transform.SetAsFirstSibling();
     }
 
     public string GetColumnOneGameObjectName()

@@ -22,16 +22,16 @@ public class TextToTranslate_ParentDashboard : TextToTranslate {
     }
 
     /// <summary>
-    /// A text set here after Awake keeps the original style captured in Awake, which may be the
-    /// default.
+    /// A text set here after Awake brings its own style as the original one.
     /// </summary>
     public void SetTextObject(TextMeshProUGUI p_text) {
         text = p_text;
+        if (text != null) this.m_originalStyle = text.fontStyle;
     }
 
     /// <summary>
-    /// Always starts from the style captured in Awake, so switching away from Chinese brings back
-    /// any italic.
+    /// Always starts from the style captured in Awake or SetTextObject, so switching away from
+    /// Chinese brings back any italic.
     /// </summary>
     private void RemoveFlipItalic() {
         // this is because in chinese we have a font mapper that deletes the commands STYLE_FACEITALIC and sets STYLE_FLIPITALIC so we just remove italic

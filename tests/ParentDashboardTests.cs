@@ -78,8 +78,10 @@ public class ParentDashboardTests
         SmallRowCellPicker picker = Picker(out animator);
         Transform one = picker.GetPickerScrollRect(1).transform;
         Transform two = picker.GetPickerScrollRect(2).transform;
+        one.SetAsLastSibling();
         picker.SetColumnTwoToRight();
-        Assert.Equal(new[] { 1, 0 }, new[] { one.GetSiblingIndex(), two.GetSiblingIndex() });
+        Assert.Equal(new[] { 0, 1 }, new[] { one.GetSiblingIndex(), two.GetSiblingIndex() });
+        one.SetAsLastSibling();
         picker.SetColumnOneToLeft();
         Assert.Equal(new[] { 0, 1 }, new[] { one.GetSiblingIndex(), two.GetSiblingIndex() });
         Assert.Equal("ColumnOne", picker.GetColumnOneGameObjectName());

@@ -46,6 +46,11 @@ public class TranslationTests
         component.RefreshDumpKeyAndTranslate();
         Assert.Equal(FontStyles.Bold | FontStyles.Italic, text.fontStyle);
         Assert.Equal("了解更多", text.text);
+
+        TextMeshProUGUI plain = Tmp("Progress");
+        component.SetTextObject(plain);
+        component.Translate();
+        Assert.Equal(FontStyles.Normal, plain.fontStyle);
     }
 
     [Fact]
