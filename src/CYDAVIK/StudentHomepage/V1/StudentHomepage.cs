@@ -3,7 +3,6 @@ using CYDAVIK.Pages.V1;
 using UnityEngine;
 using Core.Localization.LinguaFranca.Runtime;
 
-using CYDAVIK.StudentHomepage.V1;
 namespace CYDAVIK.StudentHomepage.V1
 {
     /// <summary>
@@ -60,7 +59,7 @@ namespace CYDAVIK.StudentHomepage.V1
         {
             bool isUs = (location == MarketLocation.US);
             GameObject layoutPrefab = ResourceLoader.Load(isUs ? PREFAB_HOMEPAGE_LAYOUT_US : PREFAB_HOMEPAGE_LAYOUT_INTERNATIONAL) as GameObject;
-            GameObject layout = Instantiate(layoutPrefab) as GameObject;
+            GameObject layout = Instantiate(layoutPrefab);
             if (layout != null)
             {
                 StudentHomepage studentHomepage = layout.GetComponent<StudentHomepage>();

@@ -192,9 +192,9 @@ namespace CYDAVIK.StudentHomepage.V1
         protected IEnumerator CoTapAndHold()
         {
             var time = 0.0f;
-            var strength = 0.5f;
+            var holdDuration = 0.5f;
 
-            while (time < strength)
+            while (time < holdDuration)
             {
                 if (Mathf.Abs(Input.mousePosition.x - touchPosition.x) > 50)
                 {

@@ -128,7 +128,7 @@ namespace CYDAVIK.StudentHomepage.V1
 
                 // The teacher's index picks the matching entry in both grade sprite lists, so all
                 // three lists have to stay in the same order.
-                var index = Constants.Homepage.ClassroomTeacherCharacterKeys.FindIndex(instance => instance == teacherToGet);
+                var index = Constants.Homepage.ClassroomTeacherCharacterKeys.FindIndex(teacherKey => teacherKey == teacherToGet);
                 if (index >= 0)
                 {
                     if (schoolType == StudentHomepage.School.PRE_K)
