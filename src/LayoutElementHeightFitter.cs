@@ -11,7 +11,7 @@ public class LayoutElementHeightFitter : MonoBehaviour {
     private float m_heightContent;
     private float m_newHeight;
 
-    private RectTransform m_contentGameObject;
+    private RectTransform m_contentRect;
 
     private void Start() {
         if (scrollViewGameObject == null) {
@@ -23,19 +23,19 @@ public class LayoutElementHeightFitter : MonoBehaviour {
     }
 
     public void FixHeight() {
-        var layElemGameObject = GetComponent<LayoutElement>();
+        var layoutElement = GetComponent<LayoutElement>();
 
-        m_contentGameObject = transform.parent.gameObject.GetComponent<RectTransform>();
+        m_contentRect = transform.parent.GetComponent<RectTransform>();
 
 
         m_heightScrollView = scrollViewGameObject.rect.height;
 
-        m_heightContent = m_contentGameObject.rect.height;
+        m_heightContent = m_contentRect.rect.height;
 
         // For example, a 900 view holding 600 of content gives 300; a negative result follows if
         // the content is taller.
         m_newHeight = m_heightScrollView - m_heightContent;
 
-        layElemGameObject.preferredHeight = m_newHeight;
+        layoutElement.preferredHeight = m_newHeight;
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Sizes a panel's LayoutElement to fit its text plus fixed margins.
 /// </summary>
 public class LearnMoreContentSizeFitter : MonoBehaviour {
-    private LayoutElement m_textPanelRectTransform;
+    private LayoutElement m_textPanelLayoutElement;
     private RectTransform m_textRectTransform;
     private float m_textPanelHeight;
     private float m_textContentHeight;
@@ -16,18 +16,18 @@ public class LearnMoreContentSizeFitter : MonoBehaviour {
 
     private void Start() {
         m_textRectTransform = m_textGameObject.GetComponent<RectTransform>();
-        m_textPanelRectTransform = GetComponent<LayoutElement>();
+        m_textPanelLayoutElement = GetComponent<LayoutElement>();
         GetLayoutElementData();
     }
 
     public void GetLayoutElementData() {
         if (m_textRectTransform != null) {
             // The text is rebuilt first so its rect height is current rather than last frame's.
-            LayoutRebuilder.ForceRebuildLayoutImmediate(m_textRectTransform.GetComponent<RectTransform>());
-            m_textContentHeight = m_textRectTransform.GetComponent<RectTransform>().rect.height;
+            LayoutRebuilder.ForceRebuildLayoutImmediate(m_textRectTransform);
+            m_textContentHeight = m_textRectTransform.rect.height;
             // For example, text 240 high with margins 20 and 16 gives a panel of 276.
             m_textPanelHeight = m_textContentHeight + m_topMargin + m_bottomMargin;
-            m_textPanelRectTransform.preferredHeight = m_textPanelHeight;
+            m_textPanelLayoutElement.preferredHeight = m_textPanelHeight;
         }
     }
 }

@@ -37,7 +37,7 @@ public class StudentHomePage_CharScaler : MonoBehaviour
         if (m_contentRect != null && m_charReferenceHeight != 0)
         {
             m_scaleFactor = m_contentRect.rect.height / m_charReferenceHeight;
-            gameObject.transform.localScale = new Vector3(m_scaleFactor, m_scaleFactor, 1f);
+            transform.localScale = new Vector3(m_scaleFactor, m_scaleFactor, 1f);
         }
     }
 }
