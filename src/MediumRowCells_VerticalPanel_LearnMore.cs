@@ -57,14 +57,12 @@ public class MediumRowCells_VerticalPanel_LearnMore : MonoBehaviour {
     /// </summary>
     public void OnShortTextClick() {
         if (m_contentCamera != null && m_shortTextPro_withLearnMore != null) {
-            var textInfo_shortTextWithLearnMore = TMP_TextUtilities.FindIntersectingLink(
+            var linkIndex_shortTextWithLearnMore = TMP_TextUtilities.FindIntersectingLink(
                 m_shortTextPro_withLearnMore, Input.mousePosition, m_contentCamera);
             // FindIntersectingLink returns -1 when the pointer is over no link, so the linkInfo
             // lookup only happens on a real hit.
-            if (textInfo_shortTextWithLearnMore != -1) {
-                var linkInfo_shortTextWithLearnMore = m_shortTextPro_withLearnMore.textInfo.linkInfo[textInfo_shortTextWithLearnMore];
-                var shortTextWithLearnMoreLinkId = linkInfo_shortTextWithLearnMore.GetLinkID();
-                switch (shortTextWithLearnMoreLinkId) {
+            if (linkIndex_shortTextWithLearnMore != -1) {
+                switch (m_shortTextPro_withLearnMore.textInfo.linkInfo[linkIndex_shortTextWithLearnMore].GetLinkID()) {
                     case "Learn_More":
                         // Opens only from the settled closed state, so clicks made during an
                         // animation, or repeat clicks, are ignored.
@@ -85,12 +83,10 @@ public class MediumRowCells_VerticalPanel_LearnMore : MonoBehaviour {
 
     public void OnLongTextClick() {
         if (m_contentCamera != null && m_longTextPro != null) {
-            var textInfo_longText =
+            var linkIndex_longText =
                 TMP_TextUtilities.FindIntersectingLink(m_longTextPro, Input.mousePosition, m_contentCamera);
-            if (textInfo_longText != -1) {
-                var linkInfo_longText = m_longTextPro.textInfo.linkInfo[textInfo_longText];
-                var longTextLinkId = linkInfo_longText.GetLinkID();
-                switch (longTextLinkId) {
+            if (linkIndex_longText != -1) {
+                switch (m_longTextPro.textInfo.linkInfo[linkIndex_longText].GetLinkID()) {
                     case "Less":
                         // Mirror of the open path: closes only from the settled open state.
                         if (m_learnMoreAnimator.GetCurrentAnimatorStateInfo(0).IsName("DrawerLearnMoreHold") &&
