@@ -92,7 +92,7 @@ namespace CYDAVIK.StudentHomepage.V1
                 }
                 else
                 {
-                    Debug.LogError("You can't set more than " + 10 + " carousel dots");
+                    Debug.LogError("You can't set more than 10 carousel dots");
                 }
             }
         }
